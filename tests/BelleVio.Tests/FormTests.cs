@@ -1,8 +1,13 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -78,25 +83,79 @@ namespace BelleVio.Tests
             }
         }
 
-        [Fact]
-        public void LoadReadsCredentialsFromTheWorkingFolderWithoutSpaces()
+        // Starts the form in a folder whose Credentials.txt holds the given text, and shows it to raise Load.
+        static frmBelleVio ShowWith(string credentials)
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Credentials.txt"), "tok en\r\nBR 01\r\nSP 1\r\n");
+            File.WriteAllText(Path.Combine(dir, "Credentials.txt"), credentials);
             string old = Environment.CurrentDirectory;
             Environment.CurrentDirectory = dir;
             try
             {
-                using (var form = new frmBelleVio())
-                {
-                    form.Show();
-                    Assert.Equal(new[] { "token", "BR01", "SP1" }, new[] { form.bearerToken, form.BranchCode, form.SPECIALCODE });
-                    var receipt = Json(Load(form, Export).Rows[0])["Receipts"];
-                    Assert.Equal(new[] { "BR01", "SP1" }, new[] { (string)receipt["BranchCode"], (string)receipt["SpecialCode"] });
-                }
+                var form = new frmBelleVio();
+                form.Show();
+                return form;
             }
             finally { Environment.CurrentDirectory = old; }
+        }
+
+        [Fact]
+        public void LoadReadsCredentialsFromTheWorkingFolderWithoutSpaces()
+        {
+            using (var form = ShowWith("tok en\r\nBR 01\r\nSP 1\r\n"))
+            {
+                Assert.Equal(new[] { "token", "BR01", "SP1" }, new[] { form.bearerToken, form.BranchCode, form.SPECIALCODE });
+                var receipt = Json(Load(form, Export).Rows[0])["Receipts"];
+                Assert.Equal(new[] { "BR01", "SP1" }, new[] { (string)receipt["BranchCode"], (string)receipt["SpecialCode"] });
+            }
+        }
+
+        [Fact]
+        public void PostSendsSelectedRowsAndWritesTheAnswerIntoSonuc()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            // Answers a request with the right token in the API's nested shape, any other with 401.
+            Task.Run(() =>
+            {
+                while (listener.IsListening)
+                {
+                    var context = listener.GetContext();
+                    var body = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
+                    string no = (string)(body.SelectToken("Parameters.JSONDATA.Receipts.FicheNo") ?? body.SelectToken("Parameters.JSONDATA.Invoices.InvoiceNo"));
+                    string answer = JsonConvert.SerializeObject(new[] { new[] { new { BODY = JsonConvert.SerializeObject(new[] { new { STATUSMESSAGE = "kaydedildi " + no } }) } } });
+                    bool authorized = context.Request.Headers["Authorization"] == "Bearer token" && (string)body["Action"] == "Execute";
+                    byte[] bytes = Encoding.UTF8.GetBytes(authorized ? answer : "Unauthorized");
+                    context.Response.StatusCode = authorized ? 200 : 401;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            });
+            try
+            {
+                using (var form = ShowWith("token"))
+                {
+                    form.ENDPOINTURL = url;
+                    var grid = Load(form, Export);
+                    var send = form.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Seçilen Kayıtları Gönder");
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = grid.Rows[4].Selected = true;
+                    send.PerformClick();
+                    Assert.Equal(new object[] { null, "kaydedildi K1", "kaydedildi F1" }, new[] { 0, 1, 4 }.Select(i => grid.Rows[i].Cells["SONUC"].Value));
+
+                    // An answer of another shape, here the body of a 401, is shown as it came.
+                    form.bearerToken = "wrong";
+                    send.PerformClick();
+                    Assert.Equal("Unauthorized", grid.Rows[1].Cells["SONUC"].Value);
+                }
+            }
+            finally { listener.Stop(); }
         }
     }
 }
