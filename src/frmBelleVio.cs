@@ -281,9 +281,7 @@ namespace BelleVio
                             y = itLine.Name == "BankCode" ? itLine.InnerText : y;
                             ab = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
                             ac = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ac;
-                            // z is already mapped here, and it is mapped again when each line is
-                            // built.
-                            z = itLine.Name == "TrCurr" ? getCurrencyCode(itLine.InnerText) : z;
+                            z = itLine.Name == "TrCurr" ? itLine.InnerText : z;
                             ad = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ad;
                             aa = itLine.Name == "Description" ? itLine.InnerText : aa;
                         }
@@ -370,7 +368,7 @@ namespace BelleVio
                             y = itLine.Name == "VCode" ? itLine.InnerText : y;
                             ab = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
                             ac = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ac;
-                            z = itLine.Name == "TrCurr" ? getCurrencyCode(itLine.InnerText) : z;
+                            z = itLine.Name == "TrCurr" ? itLine.InnerText : z;
                             ad = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ad;
                             aa = itLine.Name == "Description" ? itLine.InnerText : aa;
                             // Sign must be an integer. The last Sign read across all details
@@ -465,12 +463,12 @@ namespace BelleVio
                             ae = itLine.Name == "Tax" ? itLine.InnerText : ae;
                         }
                         
-                        // Price and Quantity are parsed with the current culture. An empty
-                        // Quantity element becomes "0.00", but if the element is missing, af keeps
-                        // its earlier value, which starts as "" and makes this throw.
-                        decimal invoiceLine_amount = Convert.ToDecimal(ab) * Convert.ToDecimal(af);
-                        ag = ab;
-                        // TotalPrice is filled with the unit price, not the computed line amount.
+                        // Price and Quantity are parsed with the current culture after '.' becomes
+                        // ',', as the bank sums do. An empty Quantity element becomes "0.00", but if
+                        // the element is missing, af keeps its earlier value, which starts as "" and
+                        // makes this throw. TotalPrice is the computed line amount.
+                        decimal invoiceLine_amount = Convert.ToDecimal(ab.Replace(".", ",")) * Convert.ToDecimal(af.Replace(".", ","));
+                        ag = invoiceLine_amount.ToString().Replace(",", ".");
                         model.Invoices.InvoiceLines.Add(new Efatura_Invoiceline()
                         {
                             AccountCode = y,

@@ -72,6 +72,7 @@ namespace BelleVio.Tests
                 Assert.Equal(3, bank.Count());
                 Assert.Equal("102.01", (string)bank[2]["AccountCode"]);
                 Assert.Equal("120.75", (string)bank[2]["Debit"]);
+                Assert.Equal("44", (string)bank[0]["CurrencyCode"]);
 
                 var dekont = Json(rows[3])["Receipts"];
                 Assert.Equal(9, (int)dekont["TypeId"]);
@@ -79,7 +80,7 @@ namespace BelleVio.Tests
                 Assert.Equal(new[] { "0.00", "42.00" }, new[] { (string)dekont["ReceiptLines"][2]["Debit"], (string)dekont["ReceiptLines"][2]["Credit"] });
 
                 Assert.Equal("SP_ACCOUNTING_API_INVOICE_INSERT", (string)JObject.Parse((string)rows[4].Cells["JSON"].Value)["Object"]);
-                Assert.Equal("F1", (string)Json(rows[4])["Invoices"]["InvoiceNo"]);
+                Assert.Equal("37.50", (string)Json(rows[4])["Invoices"]["InvoiceLines"][0]["TotalPrice"]);
             }
         }
 
