@@ -580,25 +580,25 @@ namespace BelleVio
             httpRequest.Method = "POST";
             httpRequest.ContentType = "application/json";
             httpRequest.Accept = "application/json";
-            // Timeouts are int.MaxValue, so a stalled server blocks the UI thread, because this
-            // runs from a click handler.
-            httpRequest.Timeout = int.MaxValue;
-            httpRequest.ReadWriteTimeout = int.MaxValue;
+            // This runs from a click handler, so a stalled server blocks the UI thread until these
+            // timeouts (100 and 300 seconds) end.
+            httpRequest.Timeout = 100000;
+            httpRequest.ReadWriteTimeout = 300000;
             httpRequest.UserAgent = "ZentatorWebapi/Kbs/1.0";
             // The bearer header is added only when a token was read from the credentials file.
             // Otherwise, the request goes out unauthenticated.
             if (!string.IsNullOrEmpty(bearerToken)) httpRequest.Headers.Add("Authorization", "Bearer " + bearerToken);
 
-            // The body is written as UTF-8 without a BOM, which matches the application/json
-            // content type.
-            byte[] bytes = Encoding.UTF8.GetBytes(requestBody);
-            Stream outputStream = httpRequest.GetRequestStream();
-            outputStream.Write(bytes, 0, bytes.Length);
-            outputStream.Close();
-
             Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
             try
             {
+                // The body is written as UTF-8 without a BOM, which matches the application/json
+                // content type.
+                byte[] bytes = Encoding.UTF8.GetBytes(requestBody);
+                Stream outputStream = httpRequest.GetRequestStream();
+                outputStream.Write(bytes, 0, bytes.Length);
+                outputStream.Close();
+
                 HttpWebResponse response = (HttpWebResponse)httpRequest.GetResponse();
                 responseBody = new StreamReader(response.GetResponseStream(), encode).ReadToEnd();
                 // "401" is returned instead of the body on an Unauthorized status.
@@ -607,9 +607,9 @@ namespace BelleVio
             }
             catch (WebException ex)
             {
-                // On a WebException, the server's error body is returned as the result.
-                // ex.Response is null when no response was received, for example on a DNS or
-                // connect failure.
+                // On a WebException, the server's error body is returned as the result. When no
+                // response was received, for example on a DNS or connect failure, the message is.
+                if (ex.Response == null) return ex.Message;
                 using (WebResponse response = ex.Response)
                 {
                     using (Stream data = response.GetResponseStream())

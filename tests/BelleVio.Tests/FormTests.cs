@@ -154,6 +154,12 @@ namespace BelleVio.Tests
                     form.bearerToken = "wrong";
                     send.PerformClick();
                     Assert.Equal("Unauthorized", grid.Rows[1].Cells["SONUC"].Value);
+
+                    // With no server listening, the failure's message is shown and the program goes on.
+                    listener.Stop();
+                    send.PerformClick();
+                    Assert.NotEqual("Unauthorized", grid.Rows[1].Cells["SONUC"].Value);
+                    Assert.NotEmpty((string)grid.Rows[1].Cells["SONUC"].Value);
                 }
             }
             finally { listener.Stop(); }
