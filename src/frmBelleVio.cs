@@ -43,24 +43,24 @@ namespace BelleVio
             XmlElement root = doc.DocumentElement;
             int TYPEID = 1;
             List<AccountingReceipt> accountingReceipts = new List<AccountingReceipt>();
-            string o = "";
-            string p = "";
-            string q = "";
-            string r = "";
-            string s = "";
-            int t = 0;
-            int u = 0;
-            int v = 0;
-            string w = "";
-            string y = "";
-            string z = "";
-            string aa = "";
-            string ab = "0";
-            string ac = "0";
-            string ad = "0";
-            string ae = null;
-            string af = "";
-            string ag = "";
+            string ebookDocDate = "";
+            string ebookDocNo = "";
+            string description = "";
+            string ficheNo = "";
+            string date = "";
+            int ebookDocType = 0;
+            int typeId = 0;
+            int sign = 0;
+            string code = "";
+            string counterCode = "";
+            string currency = "";
+            string lineDescription = "";
+            string debit = "0";
+            string credit = "0";
+            string rate = "0";
+            string tax = null;
+            string quantity = "";
+            string totalPrice = "";
 
 
 
@@ -68,7 +68,7 @@ namespace BelleVio
             // /Transactions/TransferDate/Date. The value is overwritten by each slip's own Date
             // before use.
             XmlNode tranDate = doc.DocumentElement.SelectSingleNode("/Transactions/TransferDate/Date");
-            s = tranDate.InnerText;
+            date = tranDate.InnerText;
 
             //FIŞLER
             //=================================================================================
@@ -87,26 +87,26 @@ namespace BelleVio
                     // field is read back from the model, so values from earlier children are kept.
                     // The header is rewritten on every child, so after the last child it holds the
                     // last value seen for each tag.
-                    s = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
-                    r = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
-                    o = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
-                    p = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
+                    date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
+                    ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
+                    ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
+                    ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
                     // An empty EbookDocType is treated as 0. Non-numeric text throws a
                     // FormatException, which stops the whole file load.
-                    t = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
-                    q = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
+                    ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
+                    description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
 
                     // Mahsup, SafeFiche and BankFiche slips are all sent with TypeId 2. CariDekont
                     // uses 9.
-                    u = 2;
+                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
-                    ReceiptModel.Receipts.ReceiptDate = s;
-                    ReceiptModel.Receipts.FicheNo = r;
-                    ReceiptModel.Receipts.EDefterDocDate = o;
-                    ReceiptModel.Receipts.EDefterDocNo = p;
-                    ReceiptModel.Receipts.EdefterDocType = t;
-                    ReceiptModel.Receipts.Notes = q;
-                    ReceiptModel.Receipts.TypeId = u;
+                    ReceiptModel.Receipts.ReceiptDate = date;
+                    ReceiptModel.Receipts.FicheNo = ficheNo;
+                    ReceiptModel.Receipts.EDefterDocDate = ebookDocDate;
+                    ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
+                    ReceiptModel.Receipts.EdefterDocType = ebookDocType;
+                    ReceiptModel.Receipts.Notes = description;
+                    ReceiptModel.Receipts.TypeId = typeId;
                     ReceiptModel.Receipts.Status = 2;
                     ReceiptModel.Receipts.SpecialCode = SPECIALCODE;
 
@@ -115,26 +115,26 @@ namespace BelleVio
                     {
                         foreach (XmlNode itLine in line.ChildNodes)
                         {
-                            // w, ab, ac, z, ad and aa are declared outside every slip loop. A
-                            // detail that lacks a tag therefore inherits the value from the
-                            // previous detail, or from an earlier slip.
-                            w = itLine.Name == "Code" ? itLine.InnerText : w;
+                            // code, debit, credit, currency, rate and lineDescription are declared
+                            // outside every slip loop. A detail that lacks a tag therefore inherits
+                            // the value from the previous detail, or from an earlier slip.
+                            code = itLine.Name == "Code" ? itLine.InnerText : code;
                             // An empty Debit or Credit is sent as "0.00". The amount text is
                             // otherwise passed through unchanged as a string.
-                            ab = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
-                            ac = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ac;
-                            z = itLine.Name == "TrCurr" ? itLine.InnerText : z;
-                            ad = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ad;
-                            aa = itLine.Name == "Description" ? itLine.InnerText : aa;
+                            debit = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : debit;
+                            credit = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : credit;
+                            currency = itLine.Name == "TrCurr" ? itLine.InnerText : currency;
+                            rate = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : rate;
+                            lineDescription = itLine.Name == "Description" ? itLine.InnerText : lineDescription;
                         }
                         ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                         {
-                            AccountCode = w,
-                            Debit = ab,
-                            Credit = ac,
-                            CurrencyCode = getCurrencyCode(z),
-                            CurrencyRate = ad,
-                            Notes = aa
+                            AccountCode = code,
+                            Debit = debit,
+                            Credit = credit,
+                            CurrencyCode = getCurrencyCode(currency),
+                            CurrencyRate = rate,
+                            Notes = lineDescription
                         });
                     }
                     #endregion
@@ -171,59 +171,59 @@ namespace BelleVio
 
 
                     #region Mahsup
-                    s = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
-                    r = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
-                    o = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
-                    p = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
-                    t = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
-                    q = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    u = 2;
+                    date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
+                    ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
+                    ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
+                    ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
+                    ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
+                    description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
+                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
-                    ReceiptModel.Receipts.ReceiptDate = s;
-                    ReceiptModel.Receipts.FicheNo = r;
-                    ReceiptModel.Receipts.EDefterDocDate = o;
-                    ReceiptModel.Receipts.EDefterDocNo = p;
-                    ReceiptModel.Receipts.EdefterDocType = t;
-                    ReceiptModel.Receipts.Notes = q;
-                    ReceiptModel.Receipts.TypeId = u;
+                    ReceiptModel.Receipts.ReceiptDate = date;
+                    ReceiptModel.Receipts.FicheNo = ficheNo;
+                    ReceiptModel.Receipts.EDefterDocDate = ebookDocDate;
+                    ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
+                    ReceiptModel.Receipts.EdefterDocType = ebookDocType;
+                    ReceiptModel.Receipts.Notes = description;
+                    ReceiptModel.Receipts.TypeId = typeId;
                     ReceiptModel.Receipts.Status = 2;
 
                     // SafeCode is the account for the debit line, built below.
-                    y = line.Name == "SafeCode" ? line.InnerText : y;
+                    counterCode = line.Name == "SafeCode" ? line.InnerText : counterCode;
                     // Code and VSafeCode both feed the credit account. An empty element of either
                     // kind leaves the previous value in place. When both are present, the later
                     // one wins.
-                    w = ((line.Name == "Code" || line.Name == "VSafeCode")&& !string.IsNullOrEmpty(line.InnerText)) ? line.InnerText : w;
-                    // The single Amount value is copied into both ab and ac. This keeps the two
-                    // lines below equal, so the slip balances. For example, Amount 150.00 gives a
-                    // debit of 150.00 on SafeCode and a credit of 150.00 on the other account.
-                    ab = line.Name == "Amount" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : ab;
-                    ac = line.Name == "Amount" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : ac;
-                    z = line.Name == "TrCurr" ? line.InnerText : z;
-                    ad = line.Name == "TrRate" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : ad;
-                    aa = line.Name == "Description" ? line.InnerText : aa;
+                    code = ((line.Name == "Code" || line.Name == "VSafeCode")&& !string.IsNullOrEmpty(line.InnerText)) ? line.InnerText : code;
+                    // The single Amount value is copied into both debit and credit. This keeps the
+                    // two lines below equal, so the slip balances. For example, Amount 150.00 gives
+                    // a debit of 150.00 on SafeCode and a credit of 150.00 on the other account.
+                    debit = line.Name == "Amount" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : debit;
+                    credit = line.Name == "Amount" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : credit;
+                    currency = line.Name == "TrCurr" ? line.InnerText : currency;
+                    rate = line.Name == "TrRate" ? (!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0.00") : rate;
+                    lineDescription = line.Name == "Description" ? line.InnerText : lineDescription;
                     #endregion
                 }
                 // Exactly two lines are produced per SafeFiche: a debit on SafeCode and a credit
                 // on Code/VSafeCode.
                 ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                 {
-                    AccountCode = y,
-                    Debit = ab,
+                    AccountCode = counterCode,
+                    Debit = debit,
                     Credit = "0.00",
-                    CurrencyCode = getCurrencyCode(z),
-                    CurrencyRate = ad,
-                    Notes = aa
+                    CurrencyCode = getCurrencyCode(currency),
+                    CurrencyRate = rate,
+                    Notes = lineDescription
                 });
 
                 ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                 {
-                    AccountCode = w,
+                    AccountCode = code,
                     Debit = "0.00",
-                    Credit = ac,
-                    CurrencyCode = getCurrencyCode(z),
-                    CurrencyRate = ad,
-                    Notes = aa
+                    Credit = credit,
+                    CurrencyCode = getCurrencyCode(currency),
+                    CurrencyRate = rate,
+                    Notes = lineDescription
                 });
            
                 string jSon = JsonConvert.SerializeObject(ReceiptModel);
@@ -254,45 +254,45 @@ namespace BelleVio
 
 
                     #region Mahsup
-                    s = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
-                    r = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
-                    o = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
-                    p = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
-                    t = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
-                    q = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    u = 2;
+                    date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
+                    ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
+                    ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
+                    ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
+                    ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
+                    description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
+                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
-                    ReceiptModel.Receipts.ReceiptDate = s;
-                    ReceiptModel.Receipts.FicheNo = r;
-                    ReceiptModel.Receipts.EDefterDocDate = o;
-                    ReceiptModel.Receipts.EDefterDocNo = p;
-                    ReceiptModel.Receipts.EdefterDocType = t;
-                    ReceiptModel.Receipts.Notes = q;
-                    ReceiptModel.Receipts.TypeId = u;
+                    ReceiptModel.Receipts.ReceiptDate = date;
+                    ReceiptModel.Receipts.FicheNo = ficheNo;
+                    ReceiptModel.Receipts.EDefterDocDate = ebookDocDate;
+                    ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
+                    ReceiptModel.Receipts.EdefterDocType = ebookDocType;
+                    ReceiptModel.Receipts.Notes = description;
+                    ReceiptModel.Receipts.TypeId = typeId;
                     ReceiptModel.Receipts.Status = 2;
 
                     // Each BankFicheDetail adds one line using its own Code. The BankCode seen
-                    // last is kept in y for the closing line.
+                    // last is kept in counterCode for the closing line.
                     if (line.Name == "BankFicheDetail")
                     {
                         foreach (XmlNode itLine in line.ChildNodes)
                         {
-                            w = itLine.Name == "Code" ? itLine.InnerText : w;
-                            y = itLine.Name == "BankCode" ? itLine.InnerText : y;
-                            ab = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
-                            ac = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ac;
-                            z = itLine.Name == "TrCurr" ? itLine.InnerText : z;
-                            ad = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ad;
-                            aa = itLine.Name == "Description" ? itLine.InnerText : aa;
+                            code = itLine.Name == "Code" ? itLine.InnerText : code;
+                            counterCode = itLine.Name == "BankCode" ? itLine.InnerText : counterCode;
+                            debit = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : debit;
+                            credit = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : credit;
+                            currency = itLine.Name == "TrCurr" ? itLine.InnerText : currency;
+                            rate = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : rate;
+                            lineDescription = itLine.Name == "Description" ? itLine.InnerText : lineDescription;
                         }
                         ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                         {
-                            AccountCode = w,
-                            Debit = ab,
-                            Credit = ac,
-                            CurrencyCode = getCurrencyCode(z),
-                            CurrencyRate = ad,
-                            Notes = aa
+                            AccountCode = code,
+                            Debit = debit,
+                            Credit = credit,
+                            CurrencyCode = getCurrencyCode(currency),
+                            CurrencyRate = rate,
+                            Notes = lineDescription
                         });
                     }
 
@@ -304,11 +304,11 @@ namespace BelleVio
                 // otherwise count itself.
                 ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                 {
-                    AccountCode = y,
+                    AccountCode = counterCode,
                     Debit = ReceiptModel.Receipts.ReceiptLines.Sum(x => Convert.ToDecimal(x.Credit.Replace(".", ","))).ToString().Replace(",","."),
                     Credit = "0.00",
-                    CurrencyCode = getCurrencyCode(z),
-                    CurrencyRate = ad,
+                    CurrencyCode = getCurrencyCode(currency),
+                    CurrencyRate = rate,
                     Notes = ReceiptModel.Receipts.Notes
                 });
 
@@ -341,20 +341,20 @@ namespace BelleVio
 
 
                     #region Mahsup
-                    s = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
-                    r = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
-                    o = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
-                    p = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
-                    t = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
-                    q = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    u = 2;
+                    date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
+                    ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
+                    ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
+                    ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
+                    ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
+                    description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
+                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
-                    ReceiptModel.Receipts.ReceiptDate = s;
-                    ReceiptModel.Receipts.FicheNo = r;
-                    ReceiptModel.Receipts.EDefterDocDate = o;
-                    ReceiptModel.Receipts.EDefterDocNo = p;
-                    ReceiptModel.Receipts.EdefterDocType = t;
-                    ReceiptModel.Receipts.Notes = q;
+                    ReceiptModel.Receipts.ReceiptDate = date;
+                    ReceiptModel.Receipts.FicheNo = ficheNo;
+                    ReceiptModel.Receipts.EDefterDocDate = ebookDocDate;
+                    ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
+                    ReceiptModel.Receipts.EdefterDocType = ebookDocType;
+                    ReceiptModel.Receipts.Notes = description;
                     // CariDekont is the only receipt type sent with TypeId 9. It is shown as "Kur
                     // Farkı" in the grid.
                     ReceiptModel.Receipts.TypeId = 9;
@@ -364,25 +364,25 @@ namespace BelleVio
                     {
                         foreach (XmlNode itLine in line.ChildNodes)
                         {
-                            w = itLine.Name == "Code" ? itLine.InnerText : w;
-                            y = itLine.Name == "VCode" ? itLine.InnerText : y;
-                            ab = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
-                            ac = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ac;
-                            z = itLine.Name == "TrCurr" ? itLine.InnerText : z;
-                            ad = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ad;
-                            aa = itLine.Name == "Description" ? itLine.InnerText : aa;
+                            code = itLine.Name == "Code" ? itLine.InnerText : code;
+                            counterCode = itLine.Name == "VCode" ? itLine.InnerText : counterCode;
+                            debit = itLine.Name == "Debit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : debit;
+                            credit = itLine.Name == "Credit" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : credit;
+                            currency = itLine.Name == "TrCurr" ? itLine.InnerText : currency;
+                            rate = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : rate;
+                            lineDescription = itLine.Name == "Description" ? itLine.InnerText : lineDescription;
                             // Sign must be an integer. The last Sign read across all details
                             // decides the side of the closing line.
-                            v = itLine.Name == "Sign" ? Convert.ToInt32(itLine.InnerText) : v;
+                            sign = itLine.Name == "Sign" ? Convert.ToInt32(itLine.InnerText) : sign;
                         }
                         ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                         {
-                            AccountCode = w,
-                            Debit = ab,
-                            Credit = ac,
-                            CurrencyCode = getCurrencyCode(z),
-                            CurrencyRate = ad,
-                            Notes = aa
+                            AccountCode = code,
+                            Debit = debit,
+                            Credit = credit,
+                            CurrencyCode = getCurrencyCode(currency),
+                            CurrencyRate = rate,
+                            Notes = lineDescription
                         });
                     }
 
@@ -394,11 +394,11 @@ namespace BelleVio
                 // 42.00.
                 ReceiptModel.Receipts.ReceiptLines.Add(new ReceiptLines()
                 {
-                    AccountCode = y,
-                    Debit = v==1? ReceiptModel.Receipts.ReceiptLines.Sum(x => Convert.ToDecimal(x.Credit.Replace(".", ","))).ToString().Replace(",", ".") : "0.00",
-                    Credit = v == 0 ? ReceiptModel.Receipts.ReceiptLines.Sum(x => Convert.ToDecimal(x.Debit.Replace(".", ","))).ToString().Replace(",", ".") : "0.00",
-                    CurrencyCode = getCurrencyCode(z),
-                    CurrencyRate = ad,
+                    AccountCode = counterCode,
+                    Debit = sign==1? ReceiptModel.Receipts.ReceiptLines.Sum(x => Convert.ToDecimal(x.Credit.Replace(".", ","))).ToString().Replace(",", ".") : "0.00",
+                    Credit = sign == 0 ? ReceiptModel.Receipts.ReceiptLines.Sum(x => Convert.ToDecimal(x.Debit.Replace(".", ","))).ToString().Replace(",", ".") : "0.00",
+                    CurrencyCode = getCurrencyCode(currency),
+                    CurrencyRate = rate,
                     Notes = ReceiptModel.Receipts.Notes
                 });
                 string jSon = JsonConvert.SerializeObject(ReceiptModel);
@@ -429,12 +429,12 @@ namespace BelleVio
 
 
                     #region Mahsup
-                    s = line.Name == "Date" ? line.InnerText : model.Invoices.InvoiceDate;
-                    r = line.Name == "FicheNo" ? line.InnerText : model.Invoices.InvoiceNo;
-                    u = 2;
+                    date = line.Name == "Date" ? line.InnerText : model.Invoices.InvoiceDate;
+                    ficheNo = line.Name == "FicheNo" ? line.InnerText : model.Invoices.InvoiceNo;
+                    typeId = 2;
                     model.Invoices.BranchCode = BranchCode;
-                    model.Invoices.InvoiceDate = s;
-                    model.Invoices.InvoiceNo = r;
+                    model.Invoices.InvoiceDate = date;
+                    model.Invoices.InvoiceNo = ficheNo;
                     model.Invoices.InvoiceType = "1";
                     // CLCode sets the account first. A non-empty AccountCode later in the slip
                     // overrides it.
@@ -448,9 +448,9 @@ namespace BelleVio
                         foreach (XmlNode itLine in line.ChildNodes)
                         {
 
-                            y = itLine.Name == "Stock" ? itLine.InnerText : y;
-                            ab = itLine.Name == "Price" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : ab;
-                            af = itLine.Name == "Quantity" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : af;
+                            counterCode = itLine.Name == "Stock" ? itLine.InnerText : counterCode;
+                            debit = itLine.Name == "Price" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : debit;
+                            quantity = itLine.Name == "Quantity" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : quantity;
                             // The TrCurr text is converted to ISO on every detail child. Because
                             // getCurrencyCode3 returns non-numeric input unchanged, an already
                             // converted code stays stable.
@@ -459,30 +459,30 @@ namespace BelleVio
                             model.Invoices.CurrencyRate = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : model.Invoices.CurrencyRate;
                             // A TRY invoice is always forced to rate 1.00, whatever TrRate says.
                             model.Invoices.CurrencyRate = (model.Invoices.CurrencyCode == "TRY") ? "1.00" : model.Invoices.CurrencyRate;
-                            aa = itLine.Name == "Description" ? itLine.InnerText : aa;
-                            ae = itLine.Name == "Tax" ? itLine.InnerText : ae;
+                            lineDescription = itLine.Name == "Description" ? itLine.InnerText : lineDescription;
+                            tax = itLine.Name == "Tax" ? itLine.InnerText : tax;
                         }
                         
                         // Price and Quantity are parsed with the current culture after '.' becomes
                         // ',', as the bank sums do. An empty Quantity element becomes "0.00", but if
-                        // the element is missing, af keeps its earlier value, which starts as "" and
-                        // makes this throw. TotalPrice is the computed line amount.
-                        decimal invoiceLine_amount = Convert.ToDecimal(ab.Replace(".", ",")) * Convert.ToDecimal(af.Replace(".", ","));
-                        ag = invoiceLine_amount.ToString().Replace(",", ".");
+                        // the element is missing, quantity keeps its earlier value, which starts as ""
+                        // and makes this throw. TotalPrice is the computed line amount.
+                        decimal invoiceLine_amount = Convert.ToDecimal(debit.Replace(".", ",")) * Convert.ToDecimal(quantity.Replace(".", ","));
+                        totalPrice = invoiceLine_amount.ToString().Replace(",", ".");
                         model.Invoices.InvoiceLines.Add(new Efatura_Invoiceline()
                         {
-                            AccountCode = y,
-                            UnitPrice = ab,
-                            Quantity = af,
-                            TaxPercent = ae,
-                            Description = aa,
-                            ItemName = aa,
+                            AccountCode = counterCode,
+                            UnitPrice = debit,
+                            Quantity = quantity,
+                            TaxPercent = tax,
+                            Description = lineDescription,
+                            ItemName = lineDescription,
                             LineDiscountAmount = "0.00",
                             LineDiscountPercent = "0.00",
                             LineDiscountPercent2 = "0.00",
                             UnitCode = "C62",
                             TaxTypeCode = "",
-                            TotalPrice = ag
+                            TotalPrice = totalPrice
 
                         });
                     }
