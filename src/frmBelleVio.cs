@@ -40,16 +40,12 @@ namespace BelleVio
             doc.XmlResolver = null;
 
             doc.Load(xmlFilePath); //assigning path of the xml file to Xmldocument object
-            XmlElement root = doc.DocumentElement;
-            int TYPEID = 1;
-            List<AccountingReceipt> accountingReceipts = new List<AccountingReceipt>();
             string ebookDocDate = "";
             string ebookDocNo = "";
             string description = "";
             string ficheNo = "";
             string date = "";
             int ebookDocType = 0;
-            int typeId = 0;
             int sign = 0;
             string code = "";
             string counterCode = "";
@@ -96,9 +92,6 @@ namespace BelleVio
                     ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
                     description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
 
-                    // Mahsup, SafeFiche and BankFiche slips are all sent with TypeId 2. CariDekont
-                    // uses 9.
-                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
                     ReceiptModel.Receipts.ReceiptDate = date;
                     ReceiptModel.Receipts.FicheNo = ficheNo;
@@ -106,7 +99,9 @@ namespace BelleVio
                     ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
                     ReceiptModel.Receipts.EdefterDocType = ebookDocType;
                     ReceiptModel.Receipts.Notes = description;
-                    ReceiptModel.Receipts.TypeId = typeId;
+                    // Mahsup, SafeFiche and BankFiche slips are all sent with TypeId 2. CariDekont
+                    // uses 9.
+                    ReceiptModel.Receipts.TypeId = 2;
                     ReceiptModel.Receipts.Status = 2;
                     ReceiptModel.Receipts.SpecialCode = SPECIALCODE;
 
@@ -177,7 +172,6 @@ namespace BelleVio
                     ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
                     ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
                     description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
                     ReceiptModel.Receipts.ReceiptDate = date;
                     ReceiptModel.Receipts.FicheNo = ficheNo;
@@ -185,7 +179,7 @@ namespace BelleVio
                     ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
                     ReceiptModel.Receipts.EdefterDocType = ebookDocType;
                     ReceiptModel.Receipts.Notes = description;
-                    ReceiptModel.Receipts.TypeId = typeId;
+                    ReceiptModel.Receipts.TypeId = 2;
                     ReceiptModel.Receipts.Status = 2;
 
                     // SafeCode is the account for the debit line, built below.
@@ -260,7 +254,6 @@ namespace BelleVio
                     ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
                     ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
                     description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
                     ReceiptModel.Receipts.ReceiptDate = date;
                     ReceiptModel.Receipts.FicheNo = ficheNo;
@@ -268,7 +261,7 @@ namespace BelleVio
                     ReceiptModel.Receipts.EDefterDocNo = ebookDocNo;
                     ReceiptModel.Receipts.EdefterDocType = ebookDocType;
                     ReceiptModel.Receipts.Notes = description;
-                    ReceiptModel.Receipts.TypeId = typeId;
+                    ReceiptModel.Receipts.TypeId = 2;
                     ReceiptModel.Receipts.Status = 2;
 
                     // Each BankFicheDetail adds one line using its own Code. The BankCode seen
@@ -347,7 +340,6 @@ namespace BelleVio
                     ebookDocNo = line.Name == "EbookDocNR" ? line.InnerText : ReceiptModel.Receipts.EDefterDocNo;
                     ebookDocType = line.Name == "EbookDocType" ? Convert.ToInt32(!string.IsNullOrEmpty(line.InnerText) ? line.InnerText : "0") : ReceiptModel.Receipts.EdefterDocType;
                     description = line.Name == "Description" ? line.InnerText : ReceiptModel.Receipts.Notes;
-                    typeId = 2;
                     ReceiptModel.Receipts.BranchCode = BranchCode;
                     ReceiptModel.Receipts.ReceiptDate = date;
                     ReceiptModel.Receipts.FicheNo = ficheNo;
@@ -431,7 +423,6 @@ namespace BelleVio
                     #region Mahsup
                     date = line.Name == "Date" ? line.InnerText : model.Invoices.InvoiceDate;
                     ficheNo = line.Name == "FicheNo" ? line.InnerText : model.Invoices.InvoiceNo;
-                    typeId = 2;
                     model.Invoices.BranchCode = BranchCode;
                     model.Invoices.InvoiceDate = date;
                     model.Invoices.InvoiceNo = ficheNo;
@@ -441,7 +432,7 @@ namespace BelleVio
                     model.Invoices.AccountCode = line.Name == "CLCode" ? line.InnerText : model.Invoices.AccountCode;
                     model.Invoices.AccountCode = !string.IsNullOrEmpty(line.InnerText) && (line.Name == "AccountCode") ? line.InnerText : model.Invoices.AccountCode;
                     model.Invoices.Note = line.Name == "ExtendedInfo" ? line.InnerText : model.Invoices.Note;
-                    model.Invoices.SourceId = (1).ToString();
+                    model.Invoices.SourceId = "1";
                     model.Invoices.SpecialCode = SPECIALCODE;
                     if (line.Name == "InvoiceDetail")
                     {
@@ -513,8 +504,7 @@ namespace BelleVio
         /// </summary>
         public string getCurrencyCode(string c)
         {
-            string result = c;
-            switch (result)
+            switch (c)
             {
                 case "20":
                     return "44";
@@ -533,12 +523,10 @@ namespace BelleVio
         /// </summary>
         public string getCurrencyCode3(string c)
         {
-            int result = 0;
             if (string.IsNullOrEmpty(c)) return "TRY";
            
-            if (!int.TryParse(c, out result)) return c;
-            string result2 = c;
-            switch (result2)
+            if (!int.TryParse(c, out _)) return c;
+            switch (c)
             {
                 case "20":
                     return "EUR";
@@ -569,8 +557,7 @@ namespace BelleVio
                 ServicePointManager.DefaultConnectionLimit = 9999;
             }
 
-            WebRequest request = WebRequest.Create(ENDPOINTURL);
-            HttpWebRequest httpRequest = (HttpWebRequest)request;
+            HttpWebRequest httpRequest = (HttpWebRequest)WebRequest.Create(ENDPOINTURL);
             // Host is taken from the URL with its scheme removed, up to the first '/'. Any port in
             // the URL stays in the value.
             httpRequest.Host = (ENDPOINTURL.Replace("https://", "").Replace("http://", "")).Split('/')[0];
@@ -589,7 +576,7 @@ namespace BelleVio
             // Otherwise, the request goes out unauthenticated.
             if (!string.IsNullOrEmpty(bearerToken)) httpRequest.Headers.Add("Authorization", "Bearer " + bearerToken);
 
-            Encoding encode = System.Text.Encoding.GetEncoding("utf-8");
+            Encoding encode = Encoding.GetEncoding("utf-8");
             try
             {
                 // The body is written as UTF-8 without a BOM, which matches the application/json
@@ -667,16 +654,16 @@ namespace BelleVio
                 JArray x = JArray.Parse(s);
                 if (x != null && x.Count() > 0 && x[0].Count() > 0)
                 {
-                    if (((dynamic)x[0])[0]["BODY"].ToString() != "")
+                    if (x[0][0]["BODY"].ToString() != "")
                     {
-                        JArray body = JArray.Parse(((dynamic)x[0])[0]["BODY"].ToString());
-                        if (body != null && body.Count() > 0 && body[0].Count() > 0) return (((dynamic)body[0])["STATUSMESSAGE"]).ToString();
+                        JArray body = JArray.Parse(x[0][0]["BODY"].ToString());
+                        if (body != null && body.Count() > 0 && body[0].Count() > 0) return body[0]["STATUSMESSAGE"].ToString();
                     }
                     return s;
                 }
                 else return s;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return s;
             }
@@ -689,7 +676,7 @@ namespace BelleVio
                 // The file is split on '\n', and '\r' is stripped per line, so both line-ending
                 // styles work. Line 1 is the token, line 2 the branch code and line 3 the special
                 // code. Missing lines become "".
-                string[] strArr = File.ReadAllText(CREDENTIALSPATH).Split('\n'); ;
+                string[] strArr = File.ReadAllText(CREDENTIALSPATH).Split('\n');
                 // All spaces are removed, including ones inside a value.
                 bearerToken = (strArr.FirstOrDefault() ?? "").Replace("\n", "").Replace("\r", "").Replace(" ", "");
                 BranchCode = (strArr.Skip(1).FirstOrDefault() ?? "").Replace("\n", "").Replace("\r", "").Replace(" ", "");
