@@ -21,7 +21,7 @@ namespace BelleVio
         private System.Windows.Forms.DataGridViewTextBoxColumn ACIKLAMA;
         private System.Windows.Forms.DataGridViewTextBoxColumn JSON;
         private System.Windows.Forms.DataGridViewTextBoxColumn SONUC;
-        private System.Windows.Forms.ToolStripMenuItem jsonValuePrepareToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem showJsonToolStripMenuItem;
 
         /// <summary>
         ///  Required designer variable.
@@ -62,7 +62,7 @@ namespace BelleVio
             this.ACIKLAMA = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.JSON = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SONUC = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.jsonValuePrepareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.showJsonToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.pnlMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
@@ -83,7 +83,7 @@ namespace BelleVio
             // 
             this.menüToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.selectFileToolStripMenuItem,
-            this.jsonValuePrepareToolStripMenuItem});
+            this.showJsonToolStripMenuItem});
             this.menüToolStripMenuItem.Name = "menüToolStripMenuItem";
             this.menüToolStripMenuItem.Size = new System.Drawing.Size(50, 20);
             this.menüToolStripMenuItem.Text = "Menü";
@@ -172,12 +172,12 @@ namespace BelleVio
             this.SONUC.Name = "SONUC";
             this.SONUC.Width = 5000;
             // 
-            // jsonValuePrepareToolStripMenuItem
+            // showJsonToolStripMenuItem
             // 
-            this.jsonValuePrepareToolStripMenuItem.Name = "jsonValuePrepareToolStripMenuItem";
-            this.jsonValuePrepareToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
-            this.jsonValuePrepareToolStripMenuItem.Text = "Json Göster";
-            this.jsonValuePrepareToolStripMenuItem.Click += new System.EventHandler(this.jsonValuePrepareToolStripMenuItem_Click);
+            this.showJsonToolStripMenuItem.Name = "showJsonToolStripMenuItem";
+            this.showJsonToolStripMenuItem.Size = new System.Drawing.Size(180, 22);
+            this.showJsonToolStripMenuItem.Text = "Json Göster";
+            this.showJsonToolStripMenuItem.Click += new System.EventHandler(this.showJsonToolStripMenuItem_Click);
             // 
             // frmBelleVio
             // 

@@ -165,7 +165,7 @@ namespace BelleVio
                 {
 
 
-                    #region Mahsup
+                    #region SafeFiche
                     date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
                     ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
                     ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
@@ -247,7 +247,7 @@ namespace BelleVio
                 {
 
 
-                    #region Mahsup
+                    #region BankFiche
                     date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
                     ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
                     ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
@@ -333,7 +333,7 @@ namespace BelleVio
                 {
 
 
-                    #region Mahsup
+                    #region CariDekont
                     date = line.Name == "Date" ? line.InnerText : ReceiptModel.Receipts.ReceiptDate;
                     ficheNo = line.Name == "FicheNo" ? line.InnerText : ReceiptModel.Receipts.FicheNo;
                     ebookDocDate = line.Name == "EbookDocDate" ? line.InnerText : ReceiptModel.Receipts.EDefterDocDate;
@@ -420,7 +420,7 @@ namespace BelleVio
                 {
 
 
-                    #region Mahsup
+                    #region Invoice
                     date = line.Name == "Date" ? line.InnerText : model.Invoices.InvoiceDate;
                     ficheNo = line.Name == "FicheNo" ? line.InnerText : model.Invoices.InvoiceNo;
                     model.Invoices.BranchCode = BranchCode;
@@ -443,10 +443,10 @@ namespace BelleVio
                             debit = itLine.Name == "Price" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : debit;
                             quantity = itLine.Name == "Quantity" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : quantity;
                             // The TrCurr text is converted to ISO on every detail child. Because
-                            // getCurrencyCode3 returns non-numeric input unchanged, an already
+                            // getIsoCurrencyCode returns non-numeric input unchanged, an already
                             // converted code stays stable.
                             model.Invoices.CurrencyCode = itLine.Name == "TrCurr" ? itLine.InnerText : model.Invoices.CurrencyCode;
-                            model.Invoices.CurrencyCode = getCurrencyCode3(model.Invoices.CurrencyCode);
+                            model.Invoices.CurrencyCode = getIsoCurrencyCode(model.Invoices.CurrencyCode);
                             model.Invoices.CurrencyRate = itLine.Name == "TrRate" ? (!string.IsNullOrEmpty(itLine.InnerText) ? itLine.InnerText : "0.00") : model.Invoices.CurrencyRate;
                             // A TRY invoice is always forced to rate 1.00, whatever TrRate says.
                             model.Invoices.CurrencyRate = (model.Invoices.CurrencyCode == "TRY") ? "1.00" : model.Invoices.CurrencyRate;
@@ -521,7 +521,7 @@ namespace BelleVio
         /// This maps the same numeric ids to ISO codes for invoices. An empty value gives TRY,
         /// non-numeric text is returned as is, and an unknown number gives TRY.
         /// </summary>
-        public string getCurrencyCode3(string c)
+        public string getIsoCurrencyCode(string c)
         {
             if (string.IsNullOrEmpty(c)) return "TRY";
            
@@ -684,7 +684,7 @@ namespace BelleVio
             }
         }
 
-        private void jsonValuePrepareToolStripMenuItem_Click(object sender, EventArgs e)
+        private void showJsonToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (dataGridView1?.SelectedRows?.Count > 0)
                 MessageBox.Show(dataGridView1?.SelectedRows[0]?.Cells["JSON"]?.Value?.ToString());
